@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PayWine : MonoBehaviour {
+    void OnMouseDown() {
+        WaiterController.Waiter.TraRuou();
+    }
+}
