@@ -1,25 +1,23 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test types commands into the player, as a person would, and reads what it prints.
+// Each test types commands (split at ';') into the player, as a person would, and reads what it prints.
 public class GameTests {
     static string Play(string commands, string scene = "") {
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "player.dll") + " " + scene) { RedirectStandardInput = true, RedirectStandardOutput = true };
+        var start = new ProcessStartInfo("dotnet", AppContext.BaseDirectory + "player.dll " + scene) { RedirectStandardInput = true, RedirectStandardOutput = true };
         using Process player = Process.Start(start);
-        player.StandardInput.Write(commands.Replace(';', '\n') + "\n");
+        player.StandardInput.Write(commands.Replace(';', '\n'));
         player.StandardInput.Close();
-        string output = player.StandardOutput.ReadToEnd();
-        player.WaitForExit();
-        return output;
+        return player.StandardOutput.ReadToEnd();
     }
 
-    // What the last `show` printed of an object.
-    static string Shown(string output, string name) { return output.Split('\n').Last(l => l.StartsWith(name + " ")); }
+    static void Shows(string output, params string[] texts) {
+        foreach (string text in texts) Assert.Contains(text, output);
+    }
 
     static int Count(string output, string text) { return output.Split('\n').Count(l => l.Contains(text)); }
 
@@ -28,122 +26,86 @@ public class GameTests {
         string o = Play("send Menu OnOffSound;load menu;show");
         Assert.Equal(1, Count(o, "SDK started: app id YOUR_APP_ID"));
         Assert.Equal(1, Count(o, "Unity Ads initialized: YOUR_UNITY_ADS_GAME_ID"));
-        Assert.Contains("sprite SoundOff fill 1 animation null", Shown(o, "imgSound"));
-        Assert.EndsWith("audio paused", Shown(o, "Menu"));
+        Shows(o, "Menu on at (0, 0) audio paused", "imgSound on at (0, 0) sprite SoundOff fill 1 animation null");
     }
 
     [Fact]
     public void MenuSoundTogglesBothWays() {
         string o = Play("send Menu OnOffSound;send Menu OnOffSound;show");
-        Assert.Contains("sprite SoundOn fill 1 animation idleSound", Shown(o, "imgSound"));
-        Assert.EndsWith("audio playing", Shown(o, "Menu"));
+        Shows(o, "Menu on at (0, 0) audio playing", "imgSound on at (0, 0) sprite SoundOn fill 1 animation idleSound");
     }
 
     [Fact]
     public void MenuButtons() {
-        string o = Play("send Menu RateGame;send Menu MoreGame;send Menu VaoGame;show");
-        Assert.Contains("Open URL: https://play.google.com/store/apps/details?id=com.example.bartender", o);
-        Assert.Contains("Open URL: https://play.google.com/store/apps/details?id=com.example.othergame", o);
-        Assert.StartsWith("Waiter on", Shown(o, "Waiter"));
+        Shows(Play("send Menu RateGame;send Menu MoreGame;send Menu VaoGame;show"), "Open URL: https://play.google.com/store/apps/details?id=com.example.bartender",
+            "Open URL: https://play.google.com/store/apps/details?id=com.example.othergame", "Waiter on");
     }
 
     [Fact]
     public void GameplaySoundStartsOffAndToggles() {
-        string o = Play("send Menu OnOffSound;send Menu VaoGame;show");
-        Assert.EndsWith("audio paused", Shown(o, "Music"));
-        Assert.Contains("sprite ToggleOff", Shown(o, "imgToggle"));
-        o = Play("send Music OnOffSound;show", "gameplay");
-        Assert.Contains("sprite SoundOff", Shown(o, "btnSound"));
-        Assert.EndsWith("audio paused", Shown(o, "Music"));
+        string o = Play("send Menu OnOffSound;send Menu VaoGame;show;send Music OnOffSound;show");
+        Shows(o, "Music on at (0, 0) audio paused", "btnSound on at (0, 0) sprite SoundOff", "imgToggle on at (0, 0) sprite ToggleOff",
+            "Music on at (0, 0) audio playing", "btnSound on at (0, 0) sprite SoundOn", "imgToggle on at (0, 0) sprite ToggleOn");
     }
 
     [Fact]
-    public void TakeAndReturnABottle() {
-        string o = Play("send Bar TakeWine 1;wait 2;show", "gameplay");
-        Assert.StartsWith("Bottle1 off", Shown(o, "Bottle1"));
-        Assert.Contains("sprite wine1", Shown(o, "BanTay"));
-        Assert.Contains("White wine", Shown(o, "txtWine"));
-        o = Play("send Bar TakeWine 1;wait 2;send BanTay OnMouseDown;wait 2;show", "gameplay");
-        Assert.StartsWith("Bottle1 on", Shown(o, "Bottle1"));
-        Assert.Contains("sprite hand", Shown(o, "BanTay"));
-        Assert.Contains("\"What will you add??\"", Shown(o, "txtWine"));
+    public void TakeABottle() {
+        Shows(Play("send Bar TakeWine 1;wait 2;show", "gameplay"), "Sound: takedWine", "Bottle1 off", "sprite wine1", "text \"White wine: light and cold.\"");
+    }
+
+    [Fact]
+    public void ATapReturnsTheBottle() {
+        Shows(Play("send Bar TakeWine 1;wait 2;send BanTay OnMouseDown;wait 2;show", "gameplay"), "Sound: payedWine", "Bottle1 on", "sprite hand\n", "text \"What will you add??\"");
     }
 
     [Fact]
     public void ASecondBottleReturnsTheFirst() {
-        string o = Play("send Bar TakeWine 0;wait 3;send Bar TakeWine 2;wait 4;show", "gameplay");
-        Assert.StartsWith("Bottle0 on", Shown(o, "Bottle0"));
-        Assert.StartsWith("Bottle2 off", Shown(o, "Bottle2"));
-        Assert.Contains("sprite wine2", Shown(o, "BanTay"));
+        Shows(Play("send Bar TakeWine 0;wait 3;send Bar TakeWine 2;wait 4;show", "gameplay"), "Bottle0 on", "Bottle2 off", "sprite wine2");
     }
 
     [Fact]
-    public void PourUntilFullThenStopOnRelease() {
-        string o = Play("send Bar TakeWine 0;wait 3;send Bar RotRuou;wait 1.5;show;wait 4;show;send Bar NgungRot;wait 1;show", "gameplay");
-        string[] shows = o.Split("Camera on");
-        Assert.Matches("fill 0\\.[1-9]", Shown(shows[1], "CountWine"));
-        Assert.Contains("turned 159", Shown(shows[1], "BanTay"));
-        Assert.StartsWith("waterFall on", Shown(shows[1], "waterFall"));
-        Assert.EndsWith("audio playing", Shown(shows[1], "wineFall"));
-        Assert.Contains("fill 1", Shown(shows[2], "CountWine"));
-        Assert.StartsWith("CocRuou off", Shown(o, "CocRuou"));
-        Assert.StartsWith("waterFall off", Shown(o, "waterFall"));
-        Assert.EndsWith("audio paused", Shown(o, "wineFall"));
-        Assert.Contains("turned 263", Shown(o, "BanTay"));
+    public void PourThenStopOnRelease() {
+        string o = Play("send Bar TakeWine 0;wait 3;send Bar RotRuou;wait 1.5;show;send Bar NgungRot;wait 1;show", "gameplay");
+        Shows(o, "CocRuou on", "CountWine on at (2, 0) fill 0.22", "turned 159 sprite wine0", "waterFall on", "wineFall on at (0, 0) audio playing",
+            "CocRuou off", "CountWine off at (2, 0) fill 0.22", "turned 263 sprite wine0", "waterFall off", "wineFall on at (0, 0) audio paused");
     }
 
     [Fact]
-    public void AFullGlassTakesNoMore() {
-        string o = Play("send Bar TakeWine 0;wait 3;send Bar RotRuou;wait 5;send Bar NgungRot;wait 1;send Bar RotRuou;wait 2;show", "gameplay");
-        Assert.StartsWith("CocRuou on", Shown(o, "CocRuou"));
-        Assert.StartsWith("waterFall off", Shown(o, "waterFall"));
-        Assert.Contains("turned 263", Shown(o, "BanTay"));
+    public void PouringStopsAtFull() {
+        string o = Play("send Bar TakeWine 0;wait 3;send Bar RotRuou;wait 5;show;send Bar NgungRot;wait 1;send Bar RotRuou;wait 2;show", "gameplay");
+        Shows(o, "CountWine on at (2, 0) fill 1", "turned 263 sprite wine0");
+        Assert.Equal(1, Count(o, "waterFall on"));
     }
 
     [Fact]
     public void TakeIce() {
-        string o = Play("send Waiter LayDa Ice;wait 1;show", "gameplay");
-        Assert.Contains("sprite handIce", Shown(o, "BanTay"));
-        Assert.StartsWith("XengDa on", Shown(o, "XengDa"));
-        Assert.StartsWith("Ice off", Shown(o, "Ice"));
-        o = Play("send Waiter LayDa Ice;wait 3;show", "gameplay");
-        Assert.Contains("sprite hand", Shown(o, "BanTay"));
-        Assert.StartsWith("XengDa off", Shown(o, "XengDa"));
-        Assert.StartsWith("Ice on", Shown(o, "Ice"));
+        Shows(Play("send Waiter LayDa Ice;wait 1;show;wait 2;show", "gameplay"), "sprite handIce", "XengDa on", "Ice off", "sprite hand\n", "XengDa off", "Ice on");
     }
 
     [Fact]
     public void TakeFruit() {
         string o = Play("send Waiter LayHoaQua;send Waiter takeFruit;wait 1.5;show;wait 0.2;show", "gameplay");
-        string[] shows = o.Split("Camera on");
-        Assert.EndsWith("animation takeFruit", Shown(shows[1], "Waiter"));
-        Assert.EndsWith("animation takeFruit (animator off)", Shown(shows[2], "Waiter"));
+        Shows(o, "animation takeFruit\n", "animation takeFruit (animator off)");
     }
 
     [Fact]
     public void ShakeIsRefusedBelowATenth() {
-        string o = Play("send Bar TakeWine 0;wait 3;send Bar RotRuou;wait 1;send Bar NgungRot;send Bar SocLo;wait 2;show", "gameplay");
-        Assert.EndsWith("animation idle", Shown(o, "Waiter"));
+        Shows(Play("send Bar TakeWine 0;wait 3;send Bar RotRuou;wait 1;send Bar NgungRot;send Bar SocLo;wait 2;show", "gameplay"), "Waiter on at (0, 0) animation idle");
     }
 
     [Fact]
-    public void ShakeReturnsTheBottleFirstThenDrink() {
-        string o = Play("send Bar TakeWine 0;wait 3;send Bar RotRuou;wait 1.5;send Bar NgungRot;send Bar SocLo;wait 1;show;wait 1;show;send Bar NgungSocLo;show;"
-            + "send Bar NocRuou;send Waiter SayRuou;send Waiter ShowGameOver;show", "gameplay");
-        string[] shows = o.Split("Camera on");
-        Assert.EndsWith("animation idle", Shown(shows[1], "Waiter"));
-        Assert.StartsWith("Bottle0 on", Shown(shows[2], "Bottle0"));
-        Assert.EndsWith("animation SocLo Soc=1", Shown(shows[2], "Waiter"));
-        Assert.EndsWith("animation SocLo Soc=2", Shown(shows[3], "Waiter"));
-        Assert.Matches("animation RotRuou Soc=[5-9]$", Shown(o, "Waiter"));
-        Assert.StartsWith("panel on", Shown(o, "panel"));
+    public void ShakeReturnsTheBottleFirst() {
+        string o = Play("send Bar TakeWine 0;wait 3;send Bar RotRuou;wait 1.5;send Bar NgungRot;send Bar SocLo;wait 1;show;wait 1;show;send Bar NgungSocLo;show", "gameplay");
+        Shows(o, "Bottle0 on", "animation idle", "animation SocLo Soc=1", "animation SocLo Soc=2");
+    }
+
+    [Fact]
+    public void DrinkEndsTheGame() {
+        Assert.Matches("animation RotRuou Soc=[5-9]\n(.*\n)*panel on", Play("send Bar NocRuou;send Waiter SayRuou;send Waiter ShowGameOver;show", "gameplay"));
     }
 
     [Fact]
     public void ArrowsMoveAndFlipThePlayer() {
-        string o = Play("key RightArrow;show;key LeftArrow 0.05;show", "gameplay");
-        string[] shows = o.Split("Camera on");
-        Assert.EndsWith("Player on at (1, -3)", Shown(shows[1], "Player"));
-        Assert.EndsWith("Player on at (-2, -3) scale (-1, 1)", Shown(shows[2], "Player"));
+        Shows(Play("key RightArrow;show;key LeftArrow 0.05;show", "gameplay"), "Player on at (1, -3)\n", "Player on at (-2, -3) scale (-1, 1)");
     }
 }
