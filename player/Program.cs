@@ -94,6 +94,15 @@ static class Player {
             player.AddComponent<Rigidbody2D>();
             player.AddComponent<MoveByRigbody>();
             break;
+        case "demo":
+            Obj("Demo").AddComponent<DemoScript>();
+            break;
+        case "game":
+            GameObject ads = Obj("Ads");
+            GamePlay play = ads.AddComponent<GamePlay>();
+            play.loadingTH2 = Obj("loadingTH2", 0, 0, ads, false);
+            play.loadingTH3 = Obj("loadingTH3", 0, 0, ads, false);
+            break;
         default:
             Console.WriteLine("No scene " + scene);
             break;

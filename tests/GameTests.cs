@@ -108,4 +108,50 @@ public class GameTests {
     public void ArrowsMoveAndFlipThePlayer() {
         Shows(Play("key RightArrow;show;key LeftArrow 0.05;show", "gameplay"), "Player on at (1, -3)\n", "Player on at (-2, -3) scale (-1, 1)");
     }
+
+    [Fact]
+    public void DemoStartsTheSdkOnceAndEscapeQuits() {
+        string o = Play("load demo;key Escape;show", "demo");
+        Assert.Equal(1, Count(o, "SDK started: app id YOUR_DEMO_APP_ID"));
+        Assert.EndsWith("Quit\n", o);
+    }
+
+    [Fact]
+    public void DemoPlayOpensTheAdsScene() {
+        Shows(Play("send Demo gamePlayOnclick;show", "demo"), "Ads on", "loadingTH2 off");
+    }
+
+    [Fact]
+    public void LoadAndShowAnAd() {
+        Shows(Play("load game;send Ads loadAndShowAdsTH1;wait 0.5", "demo"), "Ad shown and closed: play_game",
+            "Toast: HandleAdLoaded event received with param = play_game", "Toast: HandleAdDismissed event received with param = play_game");
+    }
+
+    [Fact]
+    public void BackToMenuAdThenDemo() {
+        string o = Play("load game;send Ads loadAdsTH2;show;wait 0.5;show;send Ads showAdsTH2;wait 0.5;show", "demo");
+        Shows(o, "loadingTH2 on", "loadingTH2 off", "Ad shown and closed: back_to_menu", "Toast: HandleAdDismissed event received with param = back_to_menu", "Demo on");
+        Shows(Play("load game;send Ads showAdsTH2;show", "demo"), "Demo on");
+    }
+
+    [Fact]
+    public void GameOverAdThenPopupAndReload() {
+        string o = Play("load game;send Ads loadAdsTH3;show;wait 0.5;send Ads showAdsTH3;wait 0.5;wait 0.5", "demo");
+        Shows(o, "loadingTH3 on", "Ad shown and closed: game_over", "Toast: Show popup Game Over");
+        Assert.Equal(2, Count(o, "HandleAdLoaded event received with param = game_over"));
+        o = Play("load game;send Ads showAdsTH3;wait 0.5", "demo");
+        Shows(o, "Toast: Show popup Game Over", "HandleAdLoaded event received with param = game_over");
+        Assert.DoesNotContain("Ad shown", o);
+    }
+
+    [Fact]
+    public void AdErrorsWithoutTheSdk() {
+        Shows(Play("send Ads loadAdsTH2;wait 0.5;show", "game"), "Toast: HandleAdFailed event received with param = back_to_menu", "Demo on");
+        Shows(Play("send Ads loadAdsTH3;wait 0.5", "game"), "Toast: Show popup Game Over", "Toast: HandleAdFailed event received with param = game_over");
+    }
+
+    [Fact]
+    public void EscapeInTheAdsSceneGoesBack() {
+        Shows(Play("key Escape;show", "game"), "Demo on");
+    }
 }
