@@ -10,7 +10,7 @@ namespace UnityEngine {
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         // Turns (x, y) by the angle in degrees, then scales it.
-        public Vector3 Turn(float angle, Vector3 s) {
+        internal Vector3 Turn(float angle, Vector3 s) {
             double r = angle * Math.PI / 180, c = Math.Cos(r), n = Math.Sin(r);
             return new Vector3((float)(c * x - n * y) * s.x, (float)(n * x + c * y) * s.y, z * s.z);
         }

@@ -9,7 +9,7 @@ using System.Reflection;
 namespace UnityEngine {
     public class Object {
         public string name;
-        public bool destroyed;
+        internal bool destroyed;
 
         public static bool operator ==(Object a, Object b) {
             return ReferenceEquals(a, b) || (a is null || a.destroyed) && (b is null || b.destroyed);
@@ -53,7 +53,7 @@ namespace UnityEngine {
     }
 
     public class MonoBehaviour : Behaviour {
-        public bool started;
+        internal bool started;
 
         public void StartCoroutine(IEnumerator routine) {
             if (Engine.Safe(() => routine.MoveNext()) is true)
@@ -72,13 +72,13 @@ namespace UnityEngine {
     public static class Engine {
         public static List<GameObject> objects = new List<GameObject>();
         public static Action<string> buildScene;
-        public static string sceneToLoad;
+        internal static string sceneToLoad;
         public static bool quit;
         static List<(Object owner, int frame, float time, Action run)> waiting = new List<(Object, int, float, Action)>();
 
-        public static void Later(Object owner, float delay, Action run) { waiting.Add((owner, Time.frameCount, Time.time + delay, run)); }
+        internal static void Later(Object owner, float delay, Action run) { waiting.Add((owner, Time.frameCount, Time.time + delay, run)); }
 
-        public static object Safe(Func<object> run) {
+        internal static object Safe(Func<object> run) {
             try { return run(); }
             catch (Exception e) {
                 e = (e as TargetInvocationException)?.InnerException ?? e;
@@ -93,7 +93,7 @@ namespace UnityEngine {
             return m == null ? null : Safe(() => m.Invoke(target, args));
         }
 
-        public static T Find<T>() { return objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null); }
+        internal static T Find<T>() { return objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null); }
 
         public static void Frame() {
             Time.frameCount++;
@@ -112,11 +112,11 @@ namespace UnityEngine {
                 }
             }
             Input.down.Clear();
-            if (LoadScene()) Frame();
+            if (LoadScene()) Frame(); // the new scene's first frame
         }
 
         // At the end of the frame the scene is replaced by the one the player builds under that name.
-        public static bool LoadScene() {
+        static bool LoadScene() {
             if (sceneToLoad == null) return false;
             foreach (GameObject o in objects) {
                 o.destroyed = true;
