@@ -144,7 +144,7 @@ static class Player {
             case "send":
                 // What a button's OnClick, an animation event or a tap does.
                 foreach (MonoBehaviour c in Find(w[1]).components.OfType<MonoBehaviour>().ToList()) {
-                    MethodInfo m = c.GetType().GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    MethodInfo m = Engine.Method(c, w[2]);
                     if (m == null) continue;
                     object[] arg = m.GetParameters().Select(p => p.ParameterType == typeof(Transform) ? Find(w[3]).transform : Convert.ChangeType(double.Parse(w[3]), p.ParameterType)).ToArray();
                     Engine.Call(c, w[2], arg);

@@ -2,7 +2,6 @@
 // (com.unity3d.player.UnityPlayer below, com.unity.game.* in GameSdk.cs), its static members called by reflection.
 // Also the stand-in for Unity Ads (UnityEngine.Advertisements), an ad service that is not rebuilt.
 using System;
-using System.Reflection;
 
 namespace UnityEngine {
     public class AndroidJavaObject { }
@@ -20,7 +19,7 @@ namespace UnityEngine {
         public AndroidJavaProxy(string javaInterface) { }
         // A call from Java: the proxy's own method of that name, as Unity does.
         public virtual AndroidJavaObject Invoke(string methodName, object[] args) {
-            GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, args);
+            Engine.Call(this, methodName, args);
             return null;
         }
     }

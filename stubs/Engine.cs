@@ -87,9 +87,14 @@ namespace UnityEngine {
             }
         }
 
-        // Calls a message by name, private ones too, as Unity does; nothing when the script has none.
+        // A message by name, private ones too, as Unity finds it.
+        public static MethodInfo Method(object target, string method) {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
+        // Calls a message; nothing when the script has none.
         public static object Call(object target, string method, params object[] args) {
-            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo m = Method(target, method);
             return m == null ? null : Safe(() => m.Invoke(target, args));
         }
 
