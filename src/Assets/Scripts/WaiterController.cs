@@ -213,9 +213,9 @@ public class WaiterController : MonoBehaviour {
 		myAnim.Play("SocLo");
 		myAnim.SetInteger("Soc",1);
 	}
-	public void LayRuou(Transform tran, Sprite n) {
+	public void LayRuou(Transform tran, Sprite wine) {
 		if(takingIce == true) return;
-		StartCoroutine(TakeWine(tran, n));
+		StartCoroutine(TakeWine(tran, wine));
 	}
 	
 	public void TraRuou() {

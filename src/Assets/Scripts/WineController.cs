@@ -24,7 +24,7 @@ public class WineController : MonoBehaviour {
 	bool OkRot = false;
 	bool isSoc = false;
 	bool end = false;
-	int m;
+	int indexWine;
 	// Use this for initialization
 	void Awake() {
 		  if(_wine == null)
@@ -43,10 +43,10 @@ public class WineController : MonoBehaviour {
 	public void TakeWine(int n) {
 		if(isSoc == true) return;
 		WaiterController.Waiter.LayRuou(myTranform[n], wine[n]);
-		m = n;
+		indexWine = n;
 	}
 	public void infoWine () {
-		txtWine.text = explainWine[m];
+		txtWine.text = explainWine[indexWine];
 	}
 
     public void PayWine() {
